@@ -35,7 +35,7 @@ public class enemyCreate : MonoBehaviour
 	
 	public GameObject map; 
 	
-	public ufo ufoSk;
+	public UfoController ufoSk;
 	
 	public virtual void OnGUI()
 	{
@@ -72,7 +72,7 @@ public class enemyCreate : MonoBehaviour
 		// frame enemies were still alive.
 		if(enemyAlive == 0 && start)
 		{
-			ufoSk = (ufo)GameObject.Find("UFO").gameObject.GetComponentInChildren(typeof(ufo));
+			ufoSk = (UfoController)GameObject.Find("UFO").gameObject.GetComponentInChildren(typeof(UfoController));
 			ufoSk.down = true;
 			
 			

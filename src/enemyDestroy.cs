@@ -34,11 +34,10 @@ public class enemyDestroy : MonoBehaviour
 	
 	public virtual void Start()
 	{
-		// Integer division: health 10 gives thresholds 6, 5 and 3. health25 uses /3, so it is a
-		// third rather than a quarter.
+		// Integer division: health 10 gives thresholds 6, 5 and 2.
 		health75 = health/4*3;
 		health50 = health/2;
-		health25 = health/3;
+		health25 = health/4;
 		health0 = 0;
 	}
 	
