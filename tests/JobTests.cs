@@ -357,8 +357,9 @@ public class JobTests
 		Play.BuildAt(0, -30, "metalScannerT");
 		Play.Do("move Player 0 0 -60");
 		enemyDestroy drops = (enemyDestroy)Play.Waves.enemy1.GetComponent(typeof(enemyDestroy));
-		Play.Spawn(drops.wing2a, 8, 0, -20);
+		GameObject part = Play.Spawn(drops.wing2a, 8, 0, -20);
 		healthMetalScanner scanner = Play.Get<healthMetalScanner>("Metal scaner all(Clone)");
+		Assert.True(Play.Until(() => Vector3.Distance(part.transform.position, new Vector3(8, 0, -20)) > 1, 300));
 		Assert.True(Play.Until(() => scanner.room > 0, 300));
 		Assert.Equal(4, scanner.room);
 		Play.Do("frames 1");
