@@ -77,7 +77,7 @@ namespace UnityEngine
 	}
 
 	/// <summary>Looks down its -z axis; the default projection is a 60 degree perspective.</summary>
-	public class Camera : Behaviour
+	public class Camera : Component
 	{
 		public bool enabled = true;
 		Matrix4x4? projection;
@@ -115,7 +115,7 @@ namespace UnityEngine
 	{
 	}
 
-	public class AudioSource : Behaviour
+	public class AudioSource : Component
 	{
 		public void PlayOneShot(AudioClip clip) { }
 	}
@@ -129,7 +129,7 @@ namespace UnityEngine
 	{
 	}
 
-	public class GUITexture : Behaviour
+	public class GUITexture : Component
 	{
 	}
 

@@ -93,11 +93,6 @@ namespace UnityEngine
 
 		static void Remove(Object obj)
 		{
-			if (obj is Component c) {
-				c.destroyed = true;
-				c.gameObject.components.Remove(c);
-				return;
-			}
 			GameObject g = (GameObject)obj;
 			if (g.transform.parent)
 				g.transform.parent.children.Remove(g.transform);

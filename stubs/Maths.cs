@@ -150,16 +150,6 @@ namespace UnityEngine
 			return r;
 		}
 
-		public static Matrix4x4 operator *(Matrix4x4 a, Matrix4x4 b)
-		{
-			Matrix4x4 r = new Matrix4x4();
-			for (int row = 0; row < 4; row++)
-				for (int col = 0; col < 4; col++)
-					for (int k = 0; k < 4; k++)
-						r.values[row + 4 * col] += a[row, k] * b[k, col];
-			return r;
-		}
-
 		public static Vector4 operator *(Matrix4x4 a, Vector4 v)
 		{
 			float[] r = new float[4];

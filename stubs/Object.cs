@@ -32,7 +32,7 @@ namespace UnityEngine
 		/// <summary>Copies the whole hierarchy; references inside it point at the copy.</summary>
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
-			GameObject source = original as GameObject ?? ((Component)original).gameObject;
+			GameObject source = (GameObject)original;
 			Dictionary<Object, Object> copies = new Dictionary<Object, Object>();
 			GameObject copy = Copy(source, null, copies);
 			foreach (Object o in copies.Values)
@@ -45,7 +45,7 @@ namespace UnityEngine
 			copy.transform.position = position;
 			copy.transform.rotation = rotation;
 			copy.Join();
-			return original is GameObject ? copy : copies[original];
+			return copy;
 		}
 
 		static GameObject Copy(GameObject source, Transform parent, Dictionary<Object, Object> copies)
@@ -200,7 +200,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
+	public enum SendMessageOptions { DontRequireReceiver }
 
 	public class Component : Object
 	{
@@ -208,8 +208,8 @@ namespace UnityEngine
 
 		public GameObject gameObject { get { return owner; } }
 		public Transform transform { get { return owner.transform; } }
-		public override string name { get { return owner.name; } set { owner.name = value; } }
-		public string tag { get { return owner.tag; } set { owner.tag = value; } }
+		public override string name { get { return owner.name; } }
+		public string tag { get { return owner.tag; } }
 		public Rigidbody rigidbody { get { return owner.rigidbody; } }
 		public Renderer renderer { get { return owner.renderer; } }
 		public Camera camera { get { return owner.camera; } }
@@ -220,28 +220,18 @@ namespace UnityEngine
 		public Component GetComponentInChildren(Type type) { return owner.GetComponentInChildren(type); }
 		public Component[] GetComponentsInChildren(Type type) { return owner.GetComponentsInChildren(type); }
 
-		/// <summary>Calls the method on every component of this object, converting the argument.</summary>
+		/// <summary>Calls the method on every component of this object, converting the argument; no receiver is no error.</summary>
 		public void SendMessage(string methodName, object value, SendMessageOptions options)
 		{
-			bool received = false;
 			foreach (Component c in owner.components.ToArray()) {
 				MethodInfo m = Engine.Message(c.GetType(), methodName);
-				if (m == null)
-					continue;
-				ParameterInfo[] p = m.GetParameters();
-				Engine.Call(c, m, p.Length == 0 ? null : new[] { Convert.ChangeType(value, p[0].ParameterType) });
-				received = true;
+				if (m != null)
+					Engine.Call(c, m, m.GetParameters().Length == 0 ? null : new[] { Convert.ChangeType(value, m.GetParameters()[0].ParameterType) });
 			}
-			if (!received && options == SendMessageOptions.RequireReceiver)
-				Console.Error.WriteLine("SendMessage " + methodName + " has no receiver on " + name);
 		}
 	}
 
-	public class Behaviour : Component
-	{
-	}
-
-	public class MonoBehaviour : Behaviour
+	public class MonoBehaviour : Component
 	{
 	}
 }

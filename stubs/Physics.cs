@@ -9,11 +9,10 @@ namespace UnityEngine
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity;
-		public float mass = 1;
 		public float drag;
 		public bool useGravity = true;
 
-		public void AddForce(Vector3 force) { velocity = velocity + force * (Time.frame / mass); }
+		public void AddForce(Vector3 force) { velocity = velocity + force * Time.frame; }
 	}
 
 	public class Collider : Component

@@ -421,10 +421,14 @@ public class JobTests
 		Play.Do("click cam", "frames 3");
 		Camera two = GameObject.Find("Camera2").camera;
 		float height = GameObject.Find("plane").transform.position.y;
-		Matrix4x4 clip = two.projectionMatrix * two.worldToCameraMatrix;
-		foreach (Vector3 p in new[] { new Vector3(0, height, 0), new Vector3(4, height, -3), new Vector3(-2, height, 5) })
-			Assert.Equal(-1, clip.MultiplyPoint(p).z, 3);
-		Assert.True(clip.MultiplyPoint(new Vector3(0, height + 2, 0)).z < -1);
+		System.Func<float, float, float, float> depth = (x, y, z) => {
+			Vector4 clip = two.projectionMatrix * (two.worldToCameraMatrix * new Vector4(x, y, z, 1));
+			return clip.z / clip.w;
+		};
+		Assert.Equal(-1, depth(0, height, 0), 3);
+		Assert.Equal(-1, depth(4, height, -3), 3);
+		Assert.Equal(-1, depth(-2, height, 5), 3);
+		Assert.True(depth(0, height + 2, 0) < -1);
 	}
 
 	[Fact]
