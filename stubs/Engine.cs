@@ -34,11 +34,14 @@ namespace UnityEngine
 			}
 		}
 
-		static void Send(Component c, string name)
+		/// <summary>Calls the message on the component if it has one, the argument converted to its parameter.</summary>
+		internal static void Send(Component c, string name, object arg = null)
 		{
 			MethodInfo m = Message(c.GetType(), name);
-			if (m != null)
-				Call(c, m, m.GetParameters().Length == 0 ? null : new object[] { Application.loadedLevel });
+			if (m == null)
+				return;
+			ParameterInfo[] p = m.GetParameters();
+			Call(c, m, p.Length == 0 ? null : new[] { p[0].ParameterType.IsInstanceOfType(arg) ? arg : Convert.ChangeType(arg, p[0].ParameterType) });
 		}
 
 		internal static void Awake(Component c)
@@ -129,7 +132,7 @@ namespace UnityEngine
 				if (c.gameObject.inScene)
 					Awake(c);
 			foreach (Component c in Active<Component>())
-				Send(c, "OnLevelWasLoaded");
+				Send(c, "OnLevelWasLoaded", index);
 		}
 	}
 }

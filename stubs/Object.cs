@@ -223,11 +223,8 @@ namespace UnityEngine
 		/// <summary>Calls the method on every component of this object, converting the argument; no receiver is no error.</summary>
 		public void SendMessage(string methodName, object value, SendMessageOptions options)
 		{
-			foreach (Component c in owner.components.ToArray()) {
-				MethodInfo m = Engine.Message(c.GetType(), methodName);
-				if (m != null)
-					Engine.Call(c, m, m.GetParameters().Length == 0 ? null : new[] { Convert.ChangeType(value, m.GetParameters()[0].ParameterType) });
-			}
+			foreach (Component c in owner.components.ToArray())
+				Engine.Send(c, methodName, value);
 		}
 	}
 

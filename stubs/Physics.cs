@@ -111,16 +111,18 @@ namespace UnityEngine
 				return ba.Touches(bb);
 			if (a is BoxCollider)
 				(a, b) = (b, a);
-			// a is a sphere now: the nearest point of b lies within its radius.
-			SphereCollider s = (SphereCollider)a;
-			return Vector3.Distance(b.Nearest(s.transform.position), s.transform.position) <= s.radius + 1e-4f;
+			// a is a sphere now.
+			return Within(b, a.transform.position, ((SphereCollider)a).radius);
 		}
+
+		/// <summary>The nearest point of the collider lies within the sphere.</summary>
+		static bool Within(Collider c, Vector3 center, float radius) { return Vector3.Distance(c.Nearest(center), center) <= radius + 1e-4f; }
 
 		public static Collider[] OverlapSphere(Vector3 center, float radius)
 		{
 			List<Collider> found = new List<Collider>();
 			foreach (Collider c in Engine.Active<Collider>())
-				if (Vector3.Distance(c.Nearest(center), center) <= radius + 1e-4f)
+				if (Within(c, center, radius))
 					found.Add(c);
 			return found.ToArray();
 		}
@@ -158,8 +160,7 @@ namespace UnityEngine
 			GameObject hearer = self.body ? self.body.gameObject : self.gameObject;
 			bool trigger = self.isTrigger || other.isTrigger;
 			foreach (Component c in hearer.components.ToArray())
-				if (Engine.Message(c.GetType(), trigger ? "OnTriggerEnter" : "OnCollisionEnter") is var m && m != null)
-					Engine.Call(c, m, new object[] { trigger ? other : new Collision { other = other } });
+				Engine.Send(c, trigger ? "OnTriggerEnter" : "OnCollisionEnter", trigger ? other : new Collision { other = other });
 		}
 	}
 }
