@@ -15,7 +15,8 @@ public static class Host
 	{
 		Levels.Register();
 		Application.LoadLevel(0);
-		Engine.Frame();
+		// The level loads at the end of the first frame; the second is the new level's own.
+		Frames(2);
 	}
 
 	static void Frames(int count)
@@ -59,7 +60,7 @@ public static class Host
 					Application.LoadLevel(index);
 				else
 					Application.LoadLevel(rest);
-				Engine.Frame();
+				Frames(2);
 				return "";
 			case "screen":
 				return string.Join("\n", GUI.drawn);
@@ -74,17 +75,21 @@ public static class Host
 
 	static float Number(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
 
-	/// <summary>The public fields of every component of that object and its children.</summary>
+	/// <summary>The object's position and rotation, the public fields of every component of it and its children, and each camera's projection.</summary>
 	static string Inspect(string name)
 	{
 		GameObject g = GameObject.Find(name);
 		if (!g)
 			return "no object '" + name + "'";
-		List<string> lines = new List<string> { g.name + " at " + g.transform.position };
-		foreach (Component c in g.GetComponentsInChildren(typeof(Component)))
+		List<string> lines = new List<string> { g.name + " at " + g.transform.position + ", rotation " + g.transform.rotation.eulerAngles };
+		foreach (Component c in g.GetComponentsInChildren(typeof(Component))) {
 			foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
 				if (f.DeclaringType != typeof(Component))
 					lines.Add(c.name + "." + c.GetType().Name + "." + f.Name + " = " + Show(f.GetValue(c)));
+			if (c is Camera cam)
+				for (int row = 0; row < 4; row++)
+					lines.Add(c.name + ".Camera.projectionMatrix row " + row + " = " + string.Join(" ", Enumerable.Range(0, 4).Select(col => cam.projectionMatrix[row + 4 * col].ToString("F3", CultureInfo.InvariantCulture))));
+		}
 		return string.Join("\n", lines);
 	}
 
