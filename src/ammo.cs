@@ -105,26 +105,31 @@ public class ammo : MonoBehaviour {
 			fireRate = 20; 
 			bullet = bulletSmall;
 			PlayerPrefs.SetInt("weaponType", 0);
+			PlayerPrefs.SetInt("fireRate", fireRate);
 		}
 		if (GUI.Button(new Rect((Screen.width * 0.03f), (Screen.height * 0.17f), (Screen.width * 0.2f), (Screen.height * 0.1f)),"Medium bullet")) {
 			fireRate = 40; 
 			bullet = bulletMedium;
 			PlayerPrefs.SetInt("weaponType", 1);
+			PlayerPrefs.SetInt("fireRate", fireRate);
 		}
 		if (GUI.Button(new Rect((Screen.width * 0.03f), (Screen.height * 0.3f), (Screen.width * 0.2f), (Screen.height * 0.1f)),"Big bullet")) {
 			fireRate = 70; 
 			bullet = bulletBig;
 			PlayerPrefs.SetInt("weaponType", 2);
+			PlayerPrefs.SetInt("fireRate", fireRate);
 		}
 		if (GUI.Button(new Rect((Screen.width * 0.03f), (Screen.height * 0.43f), (Screen.width * 0.2f), (Screen.height * 0.1f)),"Rocket")) {
 			fireRate = 80; 
 			bullet = rocket;
 			PlayerPrefs.SetInt("weaponType", 3);
+			PlayerPrefs.SetInt("fireRate", fireRate);
 		}
 		if (GUI.Button(new Rect((Screen.width * 0.03f), (Screen.height * 0.56f), (Screen.width * 0.2f), (Screen.height * 0.1f)),"Lazer")) {
 			fireRate = 30; 
 			bullet = lazer;
 			PlayerPrefs.SetInt("weaponType", 4);
+			PlayerPrefs.SetInt("fireRate", fireRate);
 		}
 	}
 	

@@ -7,9 +7,9 @@ public class cannonBulletExplode : MonoBehaviour {
 	public int radius = 5;
 	
 	public virtual void OnCollisionEnter (Collision col) {
-		// Bullets and the cannon itself do not set off the blast; col.rigidbody must exist or the
-		// check throws.
-		if (col != null && col.rigidbody.tag != "bullet" && col.rigidbody.name != "Cannon") {
+		// Bullets and the cannon itself do not set off the blast; a collider with no rigidbody (the
+		// ground) does.
+		if (col != null && (!col.rigidbody || (col.rigidbody.tag != "bullet" && col.rigidbody.name != "Cannon"))) {
 			GameObject[] g1 = GameObject.FindGameObjectsWithTag("enemy");
 			for (var i = 0; i < g1.Length; i++) {
 				float distance = Vector3.Distance(g1[i].gameObject.transform.position, transform.position);

@@ -164,6 +164,7 @@ public class customize : MonoBehaviour
 			{
 				weapon ++;
 				weaponSelected = weapon;
+					Destroy(g1[weapon]);
 					g1[weapon] = (GameObject)Instantiate(gun, gun.transform.position, gun.transform.rotation);
 					
 					PlayerPrefs.SetInt("weapon",weapon);

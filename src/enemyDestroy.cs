@@ -44,6 +44,7 @@ public class enemyDestroy : MonoBehaviour
 	public virtual void takeDamage(float damage)
 	{
 		health = (int)(health - damage);
+		audio.PlayOneShot(impact);
 	}
 	
 	public bool on1 = true;
@@ -53,7 +54,6 @@ public class enemyDestroy : MonoBehaviour
 	
 	public virtual void Update()
 	{
-		audio.PlayOneShot(impact);
 		// Each stage fires once through its flag. A big hit can pass several thresholds in one
 		// frame, running each swap in order so the last model stays active.
 		if(health <= health75 && on1)

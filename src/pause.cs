@@ -132,7 +132,7 @@ public class pause : MonoBehaviour
 				}
 				if (GUI.Button (new Rect(Screen.width*0.5f-Screen.width*0.427f/2,Screen.height*0.52f-Screen.width*0.065f/2,Screen.width*0.427f,Screen.width*0.065f), restart)) Application.LoadLevel(Application.loadedLevel);
 				if (GUI.Button (new Rect(Screen.width*0.5f-Screen.width*0.414f/2,Screen.height*0.64f-Screen.width*0.065f/2,Screen.width*0.414f,Screen.width*0.065f), options))opt=true;
-				if (GUI.Button (new Rect(Screen.width*0.5f-Screen.width*0.22f/2,Screen.height*0.76f-Screen.width*0.065f/2,Screen.width*0.2f,Screen.width*0.065f), levels))
+				if (GUI.Button (new Rect(Screen.width*0.5f-Screen.width*0.2f/2,Screen.height*0.76f-Screen.width*0.065f/2,Screen.width*0.2f,Screen.width*0.065f), levels))
 				{
 					Application.LoadLevel ("menu");
 				}

@@ -73,6 +73,7 @@ public class shootingEnemy : MonoBehaviour
 		
 		enD = (enemyDestroy)gameObject.GetComponentInChildren(typeof(enemyDestroy));
 		
+		targets2.Sort(ByDistance);
 		for(int i = 0; i < targets2.Count; i++)
     	{
 			distance = Vector3.Distance(targets2[i].gameObject.transform.position,transform.position);

@@ -117,7 +117,10 @@ namespace UnityEngine
 
 	public class AudioSource : Component
 	{
-		public void PlayOneShot(AudioClip clip) { }
+		/// <summary>How many clips it was told to play; nothing is heard.</summary>
+		public int played;
+
+		public void PlayOneShot(AudioClip clip) { played++; }
 	}
 
 	public static class AudioListener

@@ -67,8 +67,10 @@ public class JobTests
 		float[] aims = Play.Tagged("bullet").Where(g => g.name == "rocket(Clone)").Select(g => (float)System.Math.Round(g.transform.rotation.eulerAngles.y)).Distinct().OrderBy(a => a).ToArray();
 		Assert.Equal(new float[] { 10, 340 }, aims);
 
-		Play.Do("click Customize");
+		// The next screen fires at the chosen rate.
+		Play.Do("click Customize", "frames 1");
 		Assert.Equal(4, Application.loadedLevel);
+		Assert.Equal(80, Play.Get<customize>("customize").fireRate);
 		Play.Do("load Ammo", "click Start");
 		Assert.Equal(1, Application.loadedLevel);
 	}
@@ -206,6 +208,7 @@ public class JobTests
 		GameObject enemy = Play.Spawn(Play.Waves.enemy1, 0, 0, -100);
 		Play.Do("frames 1");
 		Transform model = enemy.transform.FindChild("enemyRotation");
+		AudioSource sound = (AudioSource)enemy.GetComponent(typeof(AudioSource));
 		for (int stage = 2; stage <= 4; stage++) {
 			enemy.transform.SendMessage("takeDamage", 10, SendMessageOptions.DontRequireReceiver);
 			Play.Do("frames 1");
@@ -213,6 +216,8 @@ public class JobTests
 			Assert.False(model.FindChild("enemy" + (stage - 1)).gameObject.active);
 			Assert.Equal(2 * (stage - 1), Play.Tagged("parts").Length);
 		}
+		// The impact sounds once a hit, not every frame.
+		Assert.Equal(3, sound.played);
 		enemy.transform.SendMessage("takeDamage", 10, SendMessageOptions.DontRequireReceiver);
 		Play.Do("frames 1");
 		Assert.True(enemy == null);
@@ -290,6 +295,13 @@ public class JobTests
 		enemyDestroy beside = (enemyDestroy)Play.Spawn(Play.Waves.shootingEnemy, 13, 2.2f, 35).GetComponent(typeof(enemyDestroy));
 		Assert.True(Play.Until(() => far.health < 40 || beside.health < 40, 300));
 		Assert.Equal(new[] { 40, 20, 20 }, new[] { near.health, far.health, beside.health });
+
+		// A ball landing on a collider with no body blasts too.
+		GameObject.CreatePrimitive(PrimitiveType.Cube).transform.position = new Vector3(-60, 0, -60);
+		enemyDestroy landed = (enemyDestroy)Play.Spawn(Play.Waves.enemy1, -64, 0, -60).GetComponent(typeof(enemyDestroy));
+		Play.Spawn(Play.Get<cannonBulletCreateRotate>("Cannon(Clone)").cannonball, -60, 0.8f, -60);
+		Play.Do("frames 2");
+		Assert.Equal(20, landed.health);
 	}
 
 	[Fact]
