@@ -45,7 +45,7 @@ public class cannonBulletCreateRotate : MonoBehaviour
 			this.transform.parent.gameObject.transform.LookAt(pos);
 			// lastShot starts at 0, so the first shot waits until Time.time passes fireRate.
 			if(Time.time > fireRate + lastShot){
-				GameObject bullets = (GameObject) Instantiate((Object) cannonball, this.transform.position, Quaternion.identity);
+				GameObject bullets = (GameObject) Instantiate(cannonball, this.transform.position, Quaternion.identity);
 				bullets.rigidbody.velocity = BallisticVel(pos, shootAngle);
 				cannonBulletExplode bulletDamage = null;
 				bulletDamage = (cannonBulletExplode) bullets.GetComponent(typeof(cannonBulletExplode));

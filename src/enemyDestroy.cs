@@ -109,10 +109,10 @@ public class enemyDestroy : MonoBehaviour
 	{
 		// These lookups run only when Main is called; they require the child path
 		// enemyRotation/enemyN.
-		enemy1 = ((Transform)transform.FindChild("enemyRotation").gameObject.transform.FindChild("enemy1")).gameObject;
-		enemy2 =((Transform)transform.FindChild("enemyRotation").gameObject.transform.FindChild("enemy2")).gameObject;
-		enemy3 = ((Transform)transform.FindChild("enemyRotation").gameObject.transform.FindChild("enemy3")).gameObject;
-		enemy4 = ((Transform)transform.FindChild("enemyRotation").gameObject.transform.FindChild("enemy4")).gameObject;
+		enemy1 = transform.FindChild("enemyRotation").gameObject.transform.FindChild("enemy1").gameObject;
+		enemy2 =transform.FindChild("enemyRotation").gameObject.transform.FindChild("enemy2").gameObject;
+		enemy3 = transform.FindChild("enemyRotation").gameObject.transform.FindChild("enemy3").gameObject;
+		enemy4 = transform.FindChild("enemyRotation").gameObject.transform.FindChild("enemy4").gameObject;
 		
 		enemy1.SetActive(true);
 		enemy2.SetActive(false);

@@ -68,12 +68,12 @@ public class enemyMoveRotate : MonoBehaviour
 		{
 			// Damage goes to the first matching health component found, checked in this order;
 			// only one receives it.
-			if((health)col.gameObject.GetComponentInChildren(typeof(health)))
-				((health)col.gameObject.GetComponentInChildren(typeof(health))).transform.SendMessage("takeDamage",damage,SendMessageOptions.DontRequireReceiver);
-			else if((healthPlayer)col.gameObject.GetComponentInChildren(typeof(healthPlayer)))
-				((healthPlayer)col.gameObject.GetComponentInChildren(typeof(healthPlayer))).transform.SendMessage("takeDamage",damage,SendMessageOptions.DontRequireReceiver);
-			else if((healthMetalScanner)col.gameObject.GetComponentInChildren(typeof(healthMetalScanner)))
-				((healthMetalScanner)col.gameObject.GetComponentInChildren(typeof(healthMetalScanner))).transform.SendMessage("takeDamage",damage,SendMessageOptions.DontRequireReceiver);
+			if(col.gameObject.GetComponentInChildren(typeof(health)))
+				col.gameObject.GetComponentInChildren(typeof(health)).transform.SendMessage("takeDamage",damage,SendMessageOptions.DontRequireReceiver);
+			else if(col.gameObject.GetComponentInChildren(typeof(healthPlayer)))
+				col.gameObject.GetComponentInChildren(typeof(healthPlayer)).transform.SendMessage("takeDamage",damage,SendMessageOptions.DontRequireReceiver);
+			else if(col.gameObject.GetComponentInChildren(typeof(healthMetalScanner)))
+				col.gameObject.GetComponentInChildren(typeof(healthMetalScanner)).transform.SendMessage("takeDamage",damage,SendMessageOptions.DontRequireReceiver);
 			
 			// Bullets do not trigger the retreat; any other rigidbody hit does.
 			if(col.transform.tag != "bullet")
@@ -109,6 +109,6 @@ public class enemyMoveRotate : MonoBehaviour
 	
 	public virtual void Main()
 {
-		enemyRotation = ((Transform)transform.FindChild("enemyRotation")).gameObject;
+		enemyRotation = transform.FindChild("enemyRotation").gameObject;
 	}
 }

@@ -19,7 +19,7 @@ public class pause : MonoBehaviour
 	/// Decimal keeps the 0.1 steps exact for display, so 1.3 + 0.1 shows as 1.4. It is saved to
 	/// PlayerPrefs as a float.
 	/// </summary>
-	public decimal sensitivity=((decimal)1.3f);
+	public decimal sensitivity=1.3m;
 	public Texture plus;
 	public Texture minus;
 	public Texture SoundOnTexture;
@@ -30,7 +30,7 @@ public class pause : MonoBehaviour
 	/// </summary>
 	public void  OnLevelWasLoaded ()
 	{
-		Time.timeScale = ((float)1);
+		Time.timeScale = 1;
 	}
 	
 	public void  Start ()
@@ -91,13 +91,13 @@ public class pause : MonoBehaviour
 				labelStyle.alignment = TextAnchor.UpperCenter;
 				if (GUI.Button (new Rect(Screen.width*0.6f-Screen.width*0.057f/2,Screen.height*0.4f-Screen.width*0.058f/2,Screen.width*0.057f,Screen.width*0.058f), plus))
 				{					
-					sensitivity+=(decimal)0.1f;
+					sensitivity+=0.1m;
 					PlayerPrefs.SetFloat("sensitivity", (float)sensitivity);
 					PlayerPrefs.Save();
 				}
 				if (GUI.Button (new Rect(Screen.width*0.4f-Screen.width*0.057f/2,Screen.height*0.4f-Screen.width*0.027f/2,Screen.width*0.057f,Screen.width*0.027f), minus))
 				{					
-					sensitivity-=(decimal)0.1f;
+					sensitivity-=0.1m;
 					PlayerPrefs.SetFloat("sensitivity", (float)sensitivity);
 					PlayerPrefs.Save();
 				}

@@ -249,6 +249,6 @@ public class pickUpParts : MonoBehaviour
 	/// Adds without any upper bound; a negative argument would subtract.
 	/// </summary>
 	public virtual void AddParts ( int parts  ){
-		partsC.room = (partsC.room) + (parts);
+		partsC.room = partsC.room + parts;
 	}
 }

@@ -20,12 +20,12 @@ public class shootingEnemyBullet : MonoBehaviour
 		// gets the damage, and the shot is removed even if nothing took it.
 		if (col.rigidbody)
 		{
-			if((health)col.gameObject.GetComponentInChildren(typeof(health)))
-				((health)col.gameObject.GetComponentInChildren(typeof(health))).transform.SendMessage("takeDamage",damage,SendMessageOptions.DontRequireReceiver); 
-			else if((healthPlayer)col.gameObject.GetComponentInChildren(typeof(healthPlayer)))
-				((healthPlayer)col.gameObject.GetComponentInChildren(typeof(healthPlayer))).transform.SendMessage("takeDamage",damage,SendMessageOptions.DontRequireReceiver);
-			else if((healthMetalScanner)col.gameObject.GetComponentInChildren(typeof(healthMetalScanner)))
-				((healthMetalScanner)col.gameObject.GetComponentInChildren(typeof(healthMetalScanner))).transform.SendMessage("takeDamage",damage,SendMessageOptions.DontRequireReceiver);
+			if(col.gameObject.GetComponentInChildren(typeof(health)))
+				col.gameObject.GetComponentInChildren(typeof(health)).transform.SendMessage("takeDamage",damage,SendMessageOptions.DontRequireReceiver); 
+			else if(col.gameObject.GetComponentInChildren(typeof(healthPlayer)))
+				col.gameObject.GetComponentInChildren(typeof(healthPlayer)).transform.SendMessage("takeDamage",damage,SendMessageOptions.DontRequireReceiver);
+			else if(col.gameObject.GetComponentInChildren(typeof(healthMetalScanner)))
+				col.gameObject.GetComponentInChildren(typeof(healthMetalScanner)).transform.SendMessage("takeDamage",damage,SendMessageOptions.DontRequireReceiver);
 
 			Destroy(gameObject);
 		}	
