@@ -69,14 +69,13 @@ public class ammo : MonoBehaviour {
 		} else {
 			PlayerPrefs.SetInt("firstTime2", 1);
 			PlayerPrefs.SetInt("weapon", weapon);
-			int zero = 0;
 			// Slot 0 saves whatever bulletRotation[0] holds, which is 0 on a newly created array,
 			// same as the others.
 			PlayerPrefs.SetInt("b0", bulletRotation[0]);
-			PlayerPrefs.SetInt("b1", zero);
-			PlayerPrefs.SetInt("b2", zero);
-			PlayerPrefs.SetInt("b3", zero);
-			PlayerPrefs.SetInt("b4", zero);
+			PlayerPrefs.SetInt("b1", 0);
+			PlayerPrefs.SetInt("b2", 0);
+			PlayerPrefs.SetInt("b3", 0);
+			PlayerPrefs.SetInt("b4", 0);
 			PlayerPrefs.SetInt ("fireRate", fireRate);
 		}
 		

@@ -36,10 +36,8 @@ public class buidingsCreateEdit : MonoBehaviour {
 			// object's children.
 			if (!isButtonVisible) {
 				isButtonVisible = true;
-				towerCreateEdit tO = null;
-				wallCreateEdit wO = null;
-				tO = gameObject.GetComponentInChildren(typeof(towerCreateEdit)) as towerCreateEdit;
-				wO = gameObject.GetComponentInChildren(typeof(wallCreateEdit)) as wallCreateEdit;
+				towerCreateEdit tO = gameObject.GetComponentInChildren(typeof(towerCreateEdit)) as towerCreateEdit;
+				wallCreateEdit wO = gameObject.GetComponentInChildren(typeof(wallCreateEdit)) as wallCreateEdit;
 				tO.isButtonVisible = false;
 				wO.isButtonVisible = false;
 			} else {
@@ -111,21 +109,17 @@ public class buidingsCreateEdit : MonoBehaviour {
 		var name = building.name;
 		// Only clones with these exact names can be sold; anything else nearby is ignored.
 		if (name == "Metal scaner all(Clone)") {
-			var health = 0.0f;
-			var healthMax = 0.0f;
 			var script = building.GetComponentInChildren(typeof(healthMetalScanner)) as healthMetalScanner;
-			health = script.health;
-			healthMax = script.healthMax;
+			var health = script.health;
+			var healthMax = script.healthMax;
 			// The refund scales with remaining health: a scanner at half health returns 50 of its
 			// 100 parts, rounded down.
 			printTo.parts = (int)(printTo.parts + (metalScannerPrice * health / healthMax));
 			Destroy(building);
 		} else if (name == "SPS building(Clone)") {
-			var h = 0.0f;
-			var healthMaximal = 0.0f;
 			var s = building.GetComponentInChildren(typeof(health)) as health;
-			h = s.h;
-			healthMaximal = s.healthMax;
+			var h = s.h;
+			var healthMaximal = s.healthMax;
 			printTo.parts = (int)(printTo.parts + (SPSPrice * h / healthMaximal));
 			Destroy(building);
 		}

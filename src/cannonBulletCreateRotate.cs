@@ -47,8 +47,7 @@ public class cannonBulletCreateRotate : MonoBehaviour
 			if(Time.time > fireRate + lastShot){
 				GameObject bullets = (GameObject) Instantiate(cannonball, this.transform.position, Quaternion.identity);
 				bullets.rigidbody.velocity = BallisticVel(pos, shootAngle);
-				cannonBulletExplode bulletDamage = null;
-				bulletDamage = (cannonBulletExplode) bullets.GetComponent(typeof(cannonBulletExplode));
+				cannonBulletExplode bulletDamage = (cannonBulletExplode) bullets.GetComponent(typeof(cannonBulletExplode));
 				bulletDamage.damage = damage;
 				bulletDamage.radius = radius;
 				// Each ball is removed 5 seconds after launch whether or not it hits.

@@ -91,12 +91,11 @@ public class customize : MonoBehaviour
 			PlayerPrefs.SetInt("firstTime2",1);
 			PlayerPrefs.SetInt("weapon",weapon);
 			
-			int resetValue = 0;
 			PlayerPrefs.SetInt("b" + 0 , bulletRotation[0]);
-			PlayerPrefs.SetInt("b" + 1 , resetValue);
-			PlayerPrefs.SetInt("b" + 2 , resetValue);
-			PlayerPrefs.SetInt("b" + 3 , resetValue);
-			PlayerPrefs.SetInt("b" + 4 , resetValue);
+			PlayerPrefs.SetInt("b" + 1 , 0);
+			PlayerPrefs.SetInt("b" + 2 , 0);
+			PlayerPrefs.SetInt("b" + 3 , 0);
+			PlayerPrefs.SetInt("b" + 4 , 0);
 			
 			PlayerPrefs.SetInt("fireRate",fireRate);
 		}
@@ -105,15 +104,12 @@ public class customize : MonoBehaviour
 		// runs past the array.
 		for(int i = 0;i <= weapon;i++)
 		{
-			float y2;
 			int y1 = bulletRotation[i];
 			Quaternion t = g1[i].transform.rotation;
 			Vector3 r = t.eulerAngles;
-			r.y = y2 = y1;
-			Vector3 eulerAngles;
-			t.eulerAngles = eulerAngles = r;
-			Quaternion rotation2;
-			g1[i].transform.rotation = rotation2 = t;
+			r.y = y1;
+			t.eulerAngles = r;
+			g1[i].transform.rotation = t;
 		}
 	}
 	
@@ -136,10 +132,8 @@ public class customize : MonoBehaviour
 					Quaternion t = g1[weaponSelected].transform.rotation;
 					Vector3 r = t.eulerAngles;
 					r.y = y;
-					Vector3 eulerAngles;
-					t.eulerAngles = eulerAngles = r;
-					Quaternion rotation2;
-					g1[weaponSelected].transform.rotation = rotation2 = t;
+					t.eulerAngles = r;
+					g1[weaponSelected].transform.rotation = t;
 					
 				// Each change is saved right away under "b"+slot, so leaving the screen needs no
 				// extra save step.
@@ -152,10 +146,8 @@ public class customize : MonoBehaviour
 					Quaternion t = g1[weaponSelected].transform.rotation;
 					Vector3 r = t.eulerAngles;
 					r.y = y;
-					Vector3 eulerAngles;
-					t.eulerAngles = eulerAngles = r;
-					Quaternion rotation2;
-					g1[weaponSelected].transform.rotation = rotation2 = t;
+					t.eulerAngles = r;
+					g1[weaponSelected].transform.rotation = t;
 					
 				PlayerPrefs.SetInt("b" + weaponSelected,bulletRotation[weaponSelected]);
 			}

@@ -39,9 +39,7 @@ public class enemyCreate : MonoBehaviour
 	
 	public virtual void OnGUI()
 	{
-		GUIStyle _newNormalStyle;
-		
-		_newNormalStyle = GUI.skin.GetStyle("Label");
+		GUIStyle _newNormalStyle = GUI.skin.GetStyle("Label");
 		_newNormalStyle.alignment = TextAnchor.MiddleCenter;
 		
 		// Shows the banner for 200 GUI calls after a wave spawns; create resets count2 to 0. round

@@ -19,11 +19,9 @@ public class enemyMoveRotate : MonoBehaviour
 	{
 		
 		// Pins the body to y = 0 every frame, whatever the physics does.
-		float y1 = 0;
 		Vector3 position = transform.position;
-		float y = position.y = y1;
-		Vector3 position2;
-		transform.position = position2 = position;
+		position.y = 0;
+		transform.position = position;
 
 		ClosestTarget();
 		if(enemyRotation)
@@ -44,17 +42,13 @@ public class enemyMoveRotate : MonoBehaviour
 					
 			// The visual child follows the body on x and z only, and spins rotation*20 degrees per
 			// frame.
-			float x1 = transform.position.x;
 			Vector3 position3 = enemyRotation.transform.position;
-			float x = position3.x = x1;
-			Vector3 position4;
-			enemyRotation.transform.position = position4 = position3;
+			position3.x = transform.position.x;
+			enemyRotation.transform.position = position3;
 		
-			float z1 = transform.position.z;
 			Vector3 position5 = enemyRotation.transform.position;
-			float z = position5.z = z1;
-			Vector3 position6;
-			enemyRotation.transform.position = position6 = position5;
+			position5.z = transform.position.z;
+			enemyRotation.transform.position = position5;
 				
 			enemyRotation.transform.Rotate(0,rotation*20,0);
 		}

@@ -33,11 +33,9 @@ public class repairer : MonoBehaviour {
 		closest.Clear();
 		var counter = 0;
 		foreach (var g in data) {
-			var h = 0.0f;
-			var healthMax = 0.0f;
 			var script = data[counter].GetComponentInChildren(typeof(health)) as health;
-			h = script.h;
-			healthMax = script.healthMax;
+			var h = script.h;
+			var healthMax = script.healthMax;
 			if (h < healthMax) {
 				closest.Add(g);
 			} 

@@ -28,10 +28,8 @@ public class shootingEnemy : MonoBehaviour
 	public virtual void Fire()
 	{
 		
-		GameObject go;
-		float y = transform.position.y;
 		// Aim is flattened to the turret's own height so it rotates only horizontally.
-		pos.y = y;
+		pos.y = transform.position.y;
 		
 		distance = Vector3.Distance(pos,transform.position);
 		
@@ -40,11 +38,9 @@ public class shootingEnemy : MonoBehaviour
 		// Fires when within turretDistance and fireRate seconds have passed since the last shot.
 		if(!(distance >= turretDistance) && !(Time.time <= fireRate+lastShot))
 		{
-			go = (GameObject)Instantiate(laser, transform.position, transform.rotation);
+			GameObject go = (GameObject)Instantiate(laser, transform.position, transform.rotation);
 			
-			shootingEnemyBullet s1 = null;
-			
-			s1 = (shootingEnemyBullet)go.GetComponent(typeof(shootingEnemyBullet)); 
+			shootingEnemyBullet s1 = (shootingEnemyBullet)go.GetComponent(typeof(shootingEnemyBullet)); 
 			s1.damage = damage;
 			
 			// Shots are removed after 1 second whether or not they hit.
@@ -69,9 +65,7 @@ public class shootingEnemy : MonoBehaviour
 		List<GameObject> targets3 = new List<GameObject>(targets);
 		bool breaking = false;
 		
-		enemyDestroy enD = null;
-		
-		enD = (enemyDestroy)gameObject.GetComponentInChildren(typeof(enemyDestroy));
+		enemyDestroy enD = (enemyDestroy)gameObject.GetComponentInChildren(typeof(enemyDestroy));
 		
 		targets2.Sort(ByDistance);
 		for(int i = 0; i < targets2.Count; i++)

@@ -62,11 +62,8 @@ public class towerCreateEdit : MonoBehaviour {
 			if (!isButtonVisible){
 				isButtonVisible = true;	
 				
-				buidingsCreateEdit tempB = null;		
-				wallCreateEdit tempW = null;
-				
-				tempB = (buidingsCreateEdit) gameObject.GetComponentInChildren(typeof(buidingsCreateEdit));
-				tempW = (wallCreateEdit) gameObject.GetComponentInChildren(typeof(wallCreateEdit));
+				buidingsCreateEdit tempB = (buidingsCreateEdit) gameObject.GetComponentInChildren(typeof(buidingsCreateEdit));
+				wallCreateEdit tempW = (wallCreateEdit) gameObject.GetComponentInChildren(typeof(wallCreateEdit));
 				
 				tempB.isButtonVisible = false;
 				tempW.isButtonVisible = false;
@@ -188,22 +185,19 @@ public class towerCreateEdit : MonoBehaviour {
 		var towerType = tower.name;
 		if (towerType == "Turret(Clone)")
 		{
-			health red = null;		
-			red = (health) tower.GetComponentInChildren(typeof(health));
+			health red = (health) tower.GetComponentInChildren(typeof(health));
 			var sell = turret1Price + 150*(red.level-1);
 			printTo.parts = (int)(printTo.parts + sell*(red.h/red.healthMax)) ;
 		}
 		else if (towerType == "Turret 2(Clone)")
 		{
-			health red2 = null;		
-			red2 = (health) tower.GetComponentInChildren(typeof(health));
+			health red2 = (health) tower.GetComponentInChildren(typeof(health));
 			var sell2 = turret2Price + 150*(red2.level-1);
 			printTo.parts = (int)(printTo.parts + sell2*(red2.h/red2.healthMax)) ;
 		}
 		else if (towerType == "Cannon(Clone)")
 		{
-			health red3 = null;		
-			red3 = (health) tower.GetComponentInChildren(typeof(health));
+			health red3 = (health) tower.GetComponentInChildren(typeof(health));
 
 			var sell3 = cannonPrice + 150*(red3.level-1);
 			printTo.parts = (int)(printTo.parts + sell3*(red3.h/red3.healthMax)) ;
@@ -218,10 +212,8 @@ public class towerCreateEdit : MonoBehaviour {
 		var towerType = tower.name;
 		if (towerType == "Turret(Clone)"){			
 			if (printTo.parts>= 150){
-				turret1BulletCreateRotate turo = null;
-				health red = null;								
-				red = (health) tower.GetComponentInChildren(typeof(health));
-				turo = (turret1BulletCreateRotate) tower.GetComponentInChildren(typeof(turret1BulletCreateRotate));
+				health red = (health) tower.GetComponentInChildren(typeof(health));
+				turret1BulletCreateRotate turo = (turret1BulletCreateRotate) tower.GetComponentInChildren(typeof(turret1BulletCreateRotate));
 				
 				if (red.level<3){				
 					turo.fireRate = turo.fireRate-.1f;
@@ -237,9 +229,8 @@ public class towerCreateEdit : MonoBehaviour {
 		else if (towerType == "Turret 2(Clone)"){
 			if (printTo.parts>= 150){
 				var turos = tower.GetComponentsInChildren(typeof(turret2BulletCreateRotate));
-				health red2 = null;
 				var printCheck = false;
-				red2 = (health) tower.GetComponentInChildren(typeof(health));
+				health red2 = (health) tower.GetComponentInChildren(typeof(health));
 				
 				// For "Turret 2", every child gun is made stronger, but the cost and the level
 				// change are applied for every gun after the first. With two guns, one upgrade
@@ -265,10 +256,8 @@ public class towerCreateEdit : MonoBehaviour {
 		}
 		else if (towerType == "Cannon(Clone)"){				
 			if (printTo.parts>= 150){
-				cannonBulletCreateRotate cano = null;
-				health red3 = null;								
-				red3 = (health) tower.GetComponentInChildren(typeof(health));
-				cano = (cannonBulletCreateRotate) tower.GetComponentInChildren(typeof(cannonBulletCreateRotate));
+				health red3 = (health) tower.GetComponentInChildren(typeof(health));
+				cannonBulletCreateRotate cano = (cannonBulletCreateRotate) tower.GetComponentInChildren(typeof(cannonBulletCreateRotate));
 				
 				if (red3.level<3){				
 					// The cannon gains more per level than the turrets: fire rate drops by 0.5 and
@@ -294,16 +283,13 @@ public class towerCreateEdit : MonoBehaviour {
 		if(tower){
 			var towerType = tower.name;
 			if (towerType == "Turret(Clone)"){					
-				turret1BulletCreateRotate turo = null;
-				health red = null;								
-				red = (health) tower.GetComponentInChildren(typeof(health));
+				health red = (health) tower.GetComponentInChildren(typeof(health));
 				if (red.level == 3)
 					upgradeble = false;
 			}
 			else if (towerType == "Turret 2(Clone)"){
 				var turos = tower.GetComponentsInChildren(typeof(turret2BulletCreateRotate));
-				health red2 = null;
-				red2 = (health) tower.GetComponentInChildren(typeof(health));
+				health red2 = (health) tower.GetComponentInChildren(typeof(health));
 				
 				foreach (turret2BulletCreateRotate turo in turos){
 					if (red2.level == 3)
@@ -311,9 +297,7 @@ public class towerCreateEdit : MonoBehaviour {
 				}
 			}
 			else if (towerType == "Cannon(Clone)"){
-				cannonBulletCreateRotate cano = null;
-				health red = null;								
-				red = (health) tower.GetComponentInChildren(typeof(health));
+				health red = (health) tower.GetComponentInChildren(typeof(health));
 				if (red.level == 3)
 					upgradeble = false;
 				
@@ -329,8 +313,7 @@ public class towerCreateEdit : MonoBehaviour {
 	public virtual void  isPower (bool pwr){
 		var powerOn = GameObject.FindGameObjectsWithTag("powerSource");
 		foreach (GameObject go in powerOn){
-			powerOnOff onOff ;
-			onOff = (powerOnOff) go.GetComponent(typeof(powerOnOff));
+			powerOnOff onOff = (powerOnOff) go.GetComponent(typeof(powerOnOff));
 			onOff.on = pwr;
 		}		
 		power = !pwr;

@@ -61,10 +61,8 @@ public class turret1BulletCreateRotate : MonoBehaviour
 		
 		if(Time.time > fireRate + lastShot)
 		{
-			GameObject thing;
-			thing = (GameObject) Instantiate(bulletGreen, this.transform.position, this.transform.rotation);
-			turretBulletMove t = null;
-			t = (turretBulletMove) thing.GetComponent(typeof(turretBulletMove));
+			GameObject thing = (GameObject) Instantiate(bulletGreen, this.transform.position, this.transform.rotation);
+			turretBulletMove t = (turretBulletMove) thing.GetComponent(typeof(turretBulletMove));
 			t.damage = damage;
 			// Bullets live 1 second, which with their speed caps how far they travel.
 			Destroy(thing, 1);

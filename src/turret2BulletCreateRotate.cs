@@ -49,10 +49,8 @@ public class turret2BulletCreateRotate : MonoBehaviour
 		
 		if(Time.time > fireRate + lastShot)
 		{
-			GameObject thing;
-			thing = (GameObject) Instantiate(bulletGreen, this.transform.position, this.transform.rotation);
-			turretBulletMove t = null;
-			t = (turretBulletMove) thing.GetComponent(typeof(turretBulletMove));
+			GameObject thing = (GameObject) Instantiate(bulletGreen, this.transform.position, this.transform.rotation);
+			turretBulletMove t = (turretBulletMove) thing.GetComponent(typeof(turretBulletMove));
 			t.damage = damage;
 			// Shots are spaced at least fireRate seconds apart and each bullet lasts 1 second.
 			Destroy(thing, 1);

@@ -84,11 +84,8 @@ public class wallCreateEdit : MonoBehaviour {
         ,Screen.height * 0.12f ,Screen.height * 0.12f ) , walls) ){
 			if (!isButtonVisible){
 				isButtonVisible = true;
-				buidingsCreateEdit tempB = null;		
-				towerCreateEdit tempW = null;
-
-				tempB = (buidingsCreateEdit) gameObject.GetComponentInChildren(typeof(buidingsCreateEdit));
-				tempW = (towerCreateEdit) gameObject.GetComponentInChildren(typeof(towerCreateEdit));
+				buidingsCreateEdit tempB = (buidingsCreateEdit) gameObject.GetComponentInChildren(typeof(buidingsCreateEdit));
+				towerCreateEdit tempW = (towerCreateEdit) gameObject.GetComponentInChildren(typeof(towerCreateEdit));
 
 				tempB.isButtonVisible = false;
 				tempW.isButtonVisible = false;
@@ -201,8 +198,7 @@ public class wallCreateEdit : MonoBehaviour {
 			}
 
 		
-		health red = null;			
-		red = (health) wall.GetComponentInChildren(typeof(health));
+		health red = (health) wall.GetComponentInChildren(typeof(health));
 		printTo.parts = (int)(printTo.parts + wallPrice*red.h/red.healthMax);
 	}
 
@@ -311,8 +307,7 @@ public class wallCreateEdit : MonoBehaviour {
 	public virtual void  isPower (bool pwr){
 		var powerOn = GameObject.FindGameObjectsWithTag("powerSource");
 		foreach (GameObject go in powerOn){
-			powerOnOff onOff ;
-			onOff = (powerOnOff) go.GetComponent(typeof(powerOnOff));
+			powerOnOff onOff = (powerOnOff) go.GetComponent(typeof(powerOnOff));
 			onOff.on = pwr;
 		}		
 		power = !pwr;
