@@ -32,11 +32,11 @@ public class UfoController
 	
 	public void Update()
 	{
-		this.Shacking();
+		this.Shaking();
 		this.Move();
 	}
 	
-	public void Shacking()
+	public void Shaking()
 	{
 		if(!(this.transform.position.y > 26)) {
 			red.SetActive(true);
@@ -63,18 +63,18 @@ public class UfoController
 			if(this.shake) {
 				this.acc += 0.04f;
 				
-				float currentZ = this.transform.position.y + this.acc;
+				float currentY = this.transform.position.y + this.acc;
 				Vector3 pos    = this.transform.position;
-				pos.y          = currentZ;
+				pos.y          = currentY;
 				
 				this.transform.position = pos;
 			}
 			else {
 				this.acc += 0.04f;
 				
-				float currentZ = this.transform.position.y - this.acc;
+				float currentY = this.transform.position.y - this.acc;
 				Vector3 pos    = this.transform.position;
-				pos.y          = currentZ;
+				pos.y          = currentY;
 				
 				this.transform.position = pos;
 			}
@@ -90,9 +90,9 @@ public class UfoController
 		// Down
 		if(!(this.transform.position.y <= 26) && this.down && !this.up) {
 			// Drops 1 unit per frame, so the dive stops between 25 and 26, inside the hover range.
-			float currentZ = this.transform.position.y - 1;
+			float currentY = this.transform.position.y - 1;
 			Vector3 pos    = this.transform.position;
-			pos.y          = currentZ;
+			pos.y          = currentY;
 			
 			this.transform.position = pos;
 			
@@ -108,9 +108,9 @@ public class UfoController
 				this.transform.position = pos1;
 				
 				
-				int currentY = Random.Range(0, 120);
+				int currentZ = Random.Range(0, 120);
 				Vector3 pos2 = this.transform.position;
-				pos2.z       = currentY;
+				pos2.z       = currentZ;
 				
 				this.transform.position = pos2;
 				
@@ -127,9 +127,9 @@ public class UfoController
 
 		// Up
 		if(!(this.transform.position.y >= 150) && !this.down && this.up) {
-			float currentZ = this.transform.position.y + 1;
+			float currentY = this.transform.position.y + 1;
 			Vector3 pos    = this.transform.position;
-			pos.y          = currentZ;
+			pos.y          = currentY;
 			
 			this.transform.position = pos;
 		}
