@@ -48,25 +48,25 @@ public class powerOnOff : MonoBehaviour
 		position = pos;
 		GameObject[] targets = GameObject.FindGameObjectsWithTag("powerSource");
 		
-		List<GameObject> enemies = new List<GameObject>(targets);
-		enemies.Sort(ByDistance);
+		List<GameObject> sources = new List<GameObject>(targets);
+		sources.Sort(ByDistance);
 		// Throws if no object carries the "powerSource" tag.
-		Vector3 go = enemies[0].gameObject.transform.position;
+		Vector3 nearest = sources[0].gameObject.transform.position;
 		
-		float wut = Vector3.Distance(go, pos);
+		float distance = Vector3.Distance(nearest, pos);
 		
 		bool flag;
-		if(wut >= 50)
+		if(distance >= 50)
 			flag = false;
 		else
 			flag = true;
 		return flag;
 	}
 	
-	public virtual int ByDistance ( GameObject GameObject , GameObject GameObject2  ){
+	public virtual int ByDistance ( GameObject a , GameObject b  ){
 		
-		float distanceToA = Vector3.Distance(this.position, GameObject.transform.position);
-		float distanceToB = Vector3.Distance(this.position, GameObject2.transform.position);
+		float distanceToA = Vector3.Distance(this.position, a.transform.position);
+		float distanceToB = Vector3.Distance(this.position, b.transform.position);
 		return distanceToA.CompareTo(distanceToB);
 	}
 }
