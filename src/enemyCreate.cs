@@ -29,7 +29,7 @@ public class enemyCreate : MonoBehaviour
 	
 	public float partsTimer = 1;
 	
-	private float lastShot1;
+	private float lastPart;
 	
 	public printToScreen printTo; 
 	
@@ -39,8 +39,8 @@ public class enemyCreate : MonoBehaviour
 	
 	public virtual void OnGUI()
 	{
-		GUIStyle _newNormalStyle = GUI.skin.GetStyle("Label");
-		_newNormalStyle.alignment = TextAnchor.MiddleCenter;
+		GUIStyle labelStyle = GUI.skin.GetStyle("Label");
+		labelStyle.alignment = TextAnchor.MiddleCenter;
 		
 		// Shows the banner for 200 GUI calls after a wave spawns; create resets count2 to 0. round
 		// was already incremented, hence round - 1.
@@ -94,19 +94,19 @@ public class enemyCreate : MonoBehaviour
 	public virtual void AddParts()
 	{
 		// One part per partsTimer seconds, only while enemies are alive.
-		if(Time.time > partsTimer + lastShot1 && enemyAlive != 0)
+		if(Time.time > partsTimer + lastPart && enemyAlive != 0)
 		{
 			printTo.parts = printTo.parts + 1;
-			lastShot1 = Time.time;
+			lastPart = Time.time;
 		}
 	}
 	
 	public virtual void create()
 	{
-		int temp1 = 0;
-		int temp2 = 0;
-		int temp3 = 0;
-		int temp4 = 0;
+		int enemy1Count = 0;
+		int enemy2Count = 0;
+		int enemy3Count = 0;
+		int shootingEnemyCount = 0;
 		
 		int x = default(int);
 		int z = default(int);
@@ -115,36 +115,36 @@ public class enemyCreate : MonoBehaviour
 		
 		// Draws each count in 0..floor(round*0.5) and repeats until at least one is nonzero, so a
 		// wave is never empty. Round 2 gives a max of 1 per type; round 6 gives up to 3.
-		for(; (temp1 == 0) && (temp2 == 0) && (temp3 == 0) && (temp4 == 0) ; temp4 = (int)UnityEngine.Random.Range(0,round*0.5f))
+		for(; (enemy1Count == 0) && (enemy2Count == 0) && (enemy3Count == 0) && (shootingEnemyCount == 0) ; shootingEnemyCount = (int)UnityEngine.Random.Range(0,round*0.5f))
 		{
-			temp1 = (int)UnityEngine.Random.Range(0,round*0.5f);
-			temp2 = (int)UnityEngine.Random.Range(0,round*0.5f);
-			temp3 = (int)UnityEngine.Random.Range(0,round*0.5f);
+			enemy1Count = (int)UnityEngine.Random.Range(0,round*0.5f);
+			enemy2Count = (int)UnityEngine.Random.Range(0,round*0.5f);
+			enemy3Count = (int)UnityEngine.Random.Range(0,round*0.5f);
 		}
 		
 		
 	
 		count2 = 0;
-		for(i = 0;i < temp1;i++)
+		for(i = 0;i < enemy1Count;i++)
 		{
 			// Integer Range excludes the upper bound, so offsets are -20..19.
 			x = UnityEngine.Random.Range(-20,20);
 			z = UnityEngine.Random.Range(-20,20);
 			Instantiate(enemy1,new Vector3(transform.position.x + x, 1 , transform.position.z + z),transform.rotation);
 		} 
-		for(i = 0;i < temp2;i++)
+		for(i = 0;i < enemy2Count;i++)
 		{
 			x = UnityEngine.Random.Range(-20,20);
 			z = UnityEngine.Random.Range(-20,20);
 			Instantiate(enemy2,new Vector3(transform.position.x + x, 1 , transform.position.z + z),transform.rotation);
 		}
-		for(i = 0;i < temp3;i++)
+		for(i = 0;i < enemy3Count;i++)
 		{
 			x = UnityEngine.Random.Range(-20,20);
 			z = UnityEngine.Random.Range(-20,20);
 			Instantiate(enemy3,new Vector3(transform.position.x + x, 1 , transform.position.z + z),transform.rotation);
 		}
-		for(i = 0;i < temp4;i++)
+		for(i = 0;i < shootingEnemyCount;i++)
 		{
 			x = UnityEngine.Random.Range(-20,20);
 			z = UnityEngine.Random.Range(-20,20);
