@@ -185,22 +185,22 @@ public class towerCreateEdit : MonoBehaviour {
 		var towerType = tower.name;
 		if (towerType == "Turret(Clone)")
 		{
-			health red = (health) tower.GetComponentInChildren(typeof(health));
-			var sell = turret1Price + 150*(red.level-1);
-			printTo.parts = (int)(printTo.parts + sell*(red.h/red.healthMax)) ;
+			health towerHealth = (health) tower.GetComponentInChildren(typeof(health));
+			var sell = turret1Price + 150*(towerHealth.level-1);
+			printTo.parts = (int)(printTo.parts + sell*(towerHealth.h/towerHealth.healthMax)) ;
 		}
 		else if (towerType == "Turret 2(Clone)")
 		{
-			health red2 = (health) tower.GetComponentInChildren(typeof(health));
-			var sell2 = turret2Price + 150*(red2.level-1);
-			printTo.parts = (int)(printTo.parts + sell2*(red2.h/red2.healthMax)) ;
+			health towerHealth = (health) tower.GetComponentInChildren(typeof(health));
+			var sell2 = turret2Price + 150*(towerHealth.level-1);
+			printTo.parts = (int)(printTo.parts + sell2*(towerHealth.h/towerHealth.healthMax)) ;
 		}
 		else if (towerType == "Cannon(Clone)")
 		{
-			health red3 = (health) tower.GetComponentInChildren(typeof(health));
+			health towerHealth = (health) tower.GetComponentInChildren(typeof(health));
 
-			var sell3 = cannonPrice + 150*(red3.level-1);
-			printTo.parts = (int)(printTo.parts + sell3*(red3.h/red3.healthMax)) ;
+			var sell3 = cannonPrice + 150*(towerHealth.level-1);
+			printTo.parts = (int)(printTo.parts + sell3*(towerHealth.h/towerHealth.healthMax)) ;
 		}
 	}
 
@@ -212,16 +212,16 @@ public class towerCreateEdit : MonoBehaviour {
 		var towerType = tower.name;
 		if (towerType == "Turret(Clone)"){			
 			if (printTo.parts>= 150){
-				health red = (health) tower.GetComponentInChildren(typeof(health));
+				health towerHealth = (health) tower.GetComponentInChildren(typeof(health));
 				turret1BulletCreateRotate turo = (turret1BulletCreateRotate) tower.GetComponentInChildren(typeof(turret1BulletCreateRotate));
 				
-				if (red.level<3){				
+				if (towerHealth.level<3){				
 					turo.fireRate = turo.fireRate-.1f;
 					turo.turretDistance = turo.turretDistance+10;
 					turo.damage = turo.damage+4;				
-					red.level = red.level+1;
-					red.healthMax = red.healthMax+50;				
-					red.h = red.healthMax;
+					towerHealth.level = towerHealth.level+1;
+					towerHealth.healthMax = towerHealth.healthMax+50;				
+					towerHealth.h = towerHealth.healthMax;
 					printTo.parts = printTo.parts-150;	
 				}
 			}
@@ -230,23 +230,23 @@ public class towerCreateEdit : MonoBehaviour {
 			if (printTo.parts>= 150){
 				var turos = tower.GetComponentsInChildren(typeof(turret2BulletCreateRotate));
 				var printCheck = false;
-				health red2 = (health) tower.GetComponentInChildren(typeof(health));
+				health towerHealth = (health) tower.GetComponentInChildren(typeof(health));
 				
 				// For "Turret 2", every child gun is made stronger, but the cost and the level
 				// change are applied for every gun after the first. With two guns, one upgrade
 				// costs 150 and raises the level by 1.
 				foreach (turret2BulletCreateRotate turo in turos){
 				
-					if (red2.level<3){
+					if (towerHealth.level<3){
 						turo.fireRate = turo.fireRate-.1f;
 						turo.turretDistance = turo.turretDistance+10;
 						turo.damage = turo.damage+1;
 						
 						if (printCheck){
 							printTo.parts = printTo.parts-150;
-							red2.healthMax = red2.healthMax+50;
-							red2.h = red2.healthMax;							
-							red2.level = red2.level+1;						
+							towerHealth.healthMax = towerHealth.healthMax+50;
+							towerHealth.h = towerHealth.healthMax;							
+							towerHealth.level = towerHealth.level+1;						
 						}
 						else
 							printCheck = true;
@@ -256,19 +256,19 @@ public class towerCreateEdit : MonoBehaviour {
 		}
 		else if (towerType == "Cannon(Clone)"){				
 			if (printTo.parts>= 150){
-				health red3 = (health) tower.GetComponentInChildren(typeof(health));
+				health towerHealth = (health) tower.GetComponentInChildren(typeof(health));
 				cannonBulletCreateRotate cano = (cannonBulletCreateRotate) tower.GetComponentInChildren(typeof(cannonBulletCreateRotate));
 				
-				if (red3.level<3){				
+				if (towerHealth.level<3){				
 					// The cannon gains more per level than the turrets: fire rate drops by 0.5 and
 					// range grows by 20.
 					cano.fireRate = cano.fireRate-.5f;
 					cano.turretDistance = cano.turretDistance+20;
 					cano.damage = cano.damage+3;
 					cano.radius = cano.radius+1;
-					red3.healthMax = red3.healthMax+50;
-					red3.h = red3.healthMax;
-					red3.level = red3.level+1;										
+					towerHealth.healthMax = towerHealth.healthMax+50;
+					towerHealth.h = towerHealth.healthMax;
+					towerHealth.level = towerHealth.level+1;										
 					printTo.parts = printTo.parts-150;
 				}
 			}
@@ -283,22 +283,22 @@ public class towerCreateEdit : MonoBehaviour {
 		if(tower){
 			var towerType = tower.name;
 			if (towerType == "Turret(Clone)"){					
-				health red = (health) tower.GetComponentInChildren(typeof(health));
-				if (red.level == 3)
+				health towerHealth = (health) tower.GetComponentInChildren(typeof(health));
+				if (towerHealth.level == 3)
 					upgradeble = false;
 			}
 			else if (towerType == "Turret 2(Clone)"){
 				var turos = tower.GetComponentsInChildren(typeof(turret2BulletCreateRotate));
-				health red2 = (health) tower.GetComponentInChildren(typeof(health));
+				health towerHealth = (health) tower.GetComponentInChildren(typeof(health));
 				
 				foreach (turret2BulletCreateRotate turo in turos){
-					if (red2.level == 3)
+					if (towerHealth.level == 3)
 						upgradeble = false;	
 				}
 			}
 			else if (towerType == "Cannon(Clone)"){
-				health red = (health) tower.GetComponentInChildren(typeof(health));
-				if (red.level == 3)
+				health towerHealth = (health) tower.GetComponentInChildren(typeof(health));
+				if (towerHealth.level == 3)
 					upgradeble = false;
 				
 			}

@@ -85,10 +85,10 @@ public class wallCreateEdit : MonoBehaviour {
 			if (!isButtonVisible){
 				isButtonVisible = true;
 				buidingsCreateEdit tempB = (buidingsCreateEdit) gameObject.GetComponentInChildren(typeof(buidingsCreateEdit));
-				towerCreateEdit tempW = (towerCreateEdit) gameObject.GetComponentInChildren(typeof(towerCreateEdit));
+				towerCreateEdit tempT = (towerCreateEdit) gameObject.GetComponentInChildren(typeof(towerCreateEdit));
 
 				tempB.isButtonVisible = false;
-				tempW.isButtonVisible = false;
+				tempT.isButtonVisible = false;
 			}
 			else{
 				isButtonVisible = false;
@@ -198,8 +198,8 @@ public class wallCreateEdit : MonoBehaviour {
 			}
 
 		
-		health red = (health) wall.GetComponentInChildren(typeof(health));
-		printTo.parts = (int)(printTo.parts + wallPrice*red.h/red.healthMax);
+		health wallHealth = (health) wall.GetComponentInChildren(typeof(health));
+		printTo.parts = (int)(printTo.parts + wallPrice*wallHealth.h/wallHealth.healthMax);
 	}
 
 	/// <summary>
