@@ -78,11 +78,11 @@ public class enemyMoveRotate : MonoBehaviour
 	public virtual void ClosestTarget()
 	{
 		
-			GameObject[] towers = GameObject.FindGameObjectsWithTag("powerSource");
-			towers = (GameObject[])Boo.Lang.Runtime.RuntimeServices.AddArrays(typeof(GameObject), towers, GameObject.FindGameObjectsWithTag("wall"));
-			towers = (GameObject[])Boo.Lang.Runtime.RuntimeServices.AddArrays(typeof(GameObject), towers, GameObject.FindGameObjectsWithTag("building"));
+			GameObject[] structures = GameObject.FindGameObjectsWithTag("powerSource");
+			structures = (GameObject[])Boo.Lang.Runtime.RuntimeServices.AddArrays(typeof(GameObject), structures, GameObject.FindGameObjectsWithTag("wall"));
+			structures = (GameObject[])Boo.Lang.Runtime.RuntimeServices.AddArrays(typeof(GameObject), structures, GameObject.FindGameObjectsWithTag("building"));
 		
-			List<GameObject> targets = new List<GameObject>(towers);
+			List<GameObject> targets = new List<GameObject>(structures);
 			targets.Sort(ByDistance);
 			
 			if(targets.Count != 0)			

@@ -57,26 +57,26 @@ public class shootingEnemy : MonoBehaviour
 		towers = (GameObject[])Boo.Lang.Runtime.RuntimeServices.AddArrays(typeof(GameObject), towers, GameObject.FindGameObjectsWithTag("Player"));
 		
 		
-		GameObject[] targets = GameObject.FindGameObjectsWithTag("powerSource");
-		targets = (GameObject[])Boo.Lang.Runtime.RuntimeServices.AddArrays(typeof(GameObject), targets, GameObject.FindGameObjectsWithTag("wall"));
-		targets = (GameObject[])Boo.Lang.Runtime.RuntimeServices.AddArrays(typeof(GameObject), targets, GameObject.FindGameObjectsWithTag("building"));
+		GameObject[] structures = GameObject.FindGameObjectsWithTag("powerSource");
+		structures = (GameObject[])Boo.Lang.Runtime.RuntimeServices.AddArrays(typeof(GameObject), structures, GameObject.FindGameObjectsWithTag("wall"));
+		structures = (GameObject[])Boo.Lang.Runtime.RuntimeServices.AddArrays(typeof(GameObject), structures, GameObject.FindGameObjectsWithTag("building"));
 		
-		List<GameObject> targets2 = new List<GameObject>(towers);
-		List<GameObject> targets3 = new List<GameObject>(targets);
+		List<GameObject> towerList = new List<GameObject>(towers);
+		List<GameObject> structureList = new List<GameObject>(structures);
 		bool breaking = false;
 		
 		enemyDestroy enD = (enemyDestroy)gameObject.GetComponentInChildren(typeof(enemyDestroy));
 		
-		targets2.Sort(ByDistance);
-		for(int i = 0; i < targets2.Count; i++)
+		towerList.Sort(ByDistance);
+		for(int i = 0; i < towerList.Count; i++)
     	{
-			distance = Vector3.Distance(targets2[i].gameObject.transform.position,transform.position);
+			distance = Vector3.Distance(towerList[i].gameObject.transform.position,transform.position);
 			
 			// Towers and the player are preferred only while health is below health50*2, which is
 			// roughly full health; damaged turrets fall back to the nearest structure.
 			if(!(distance >= turretDistance) && enD.health < enD.health50*2)
     		{
-				pos = targets2[i].gameObject.transform.position;
+				pos = towerList[i].gameObject.transform.position;
 				breaking = true;
 				break;
     		}
@@ -84,10 +84,10 @@ public class shootingEnemy : MonoBehaviour
 		
 		if(!breaking)
 		{		
-			targets3.Sort(ByDistance);
+			structureList.Sort(ByDistance);
 			
-			if(targets3.Count != 0)		
-				pos = targets3[0].gameObject.transform.position;
+			if(structureList.Count != 0)		
+				pos = structureList[0].gameObject.transform.position;
 			else
 				pos = GameObject.FindGameObjectWithTag("Player").transform.position;
 		}
