@@ -29,16 +29,11 @@ public class LaserWall
 	{
 		// A tiny sphere finds overlapping colliders. Its own collider is excluded, and only
 		// objects tagged laserWall are destroyed.
-		GameObject[] nearby = Physics.OverlapSphere(transform.position, 0.01f).Except(new Collider[]{collider}).Select<Collider, GameObject>(GetColliderGameObject).ToArray();
+		GameObject[] nearby = Physics.OverlapSphere(transform.position, 0.01f).Except(new Collider[]{collider}).Select(c => c.gameObject).ToArray();
 		
 		foreach (GameObject g in nearby) {
 			if (g.tag == "laserWall")
 				Destroy(g);
 		}
-	}
-	
-	internal GameObject GetColliderGameObject(Collider c)
-	{
-		return c.gameObject;
 	}
 }
