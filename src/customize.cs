@@ -104,10 +104,10 @@ public class customize : MonoBehaviour
 		// runs past the array.
 		for(int i = 0;i <= weapon;i++)
 		{
-			int y1 = bulletRotation[i];
+			int y = bulletRotation[i];
 			Quaternion t = g1[i].transform.rotation;
 			Vector3 r = t.eulerAngles;
-			r.y = y1;
+			r.y = y;
 			t.eulerAngles = r;
 			g1[i].transform.rotation = t;
 		}

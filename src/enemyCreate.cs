@@ -108,8 +108,8 @@ public class enemyCreate : MonoBehaviour
 		int enemy3Count = 0;
 		int shootingEnemyCount = 0;
 		
-		int x = default(int);
-		int z = default(int);
+		int x = 0;
+		int z = 0;
 		
 		round++; 
 		

@@ -40,8 +40,8 @@ public class shootingEnemy : MonoBehaviour
 		{
 			GameObject go = (GameObject)Instantiate(laser, transform.position, transform.rotation);
 			
-			shootingEnemyBullet s1 = (shootingEnemyBullet)go.GetComponent(typeof(shootingEnemyBullet)); 
-			s1.damage = damage;
+			shootingEnemyBullet shot = (shootingEnemyBullet)go.GetComponent(typeof(shootingEnemyBullet)); 
+			shot.damage = damage;
 			
 			// Shots are removed after 1 second whether or not they hit.
 			Destroy(go,1);
